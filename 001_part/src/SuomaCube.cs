@@ -183,7 +183,7 @@ public class SuomaCube : MonoBehaviour {
 		}
 		// The result is stored both in PlayerPrefs and in the file, so ReadAnswerRelationship
 		// picks it up either way.
-		string contents = Utils.Join (answerrelative, ";");
+		string contents = MyUtils.ArrayToString (answerrelative);
 		PlayerPrefs.SetString ("SOMARelative",contents);
 		File.WriteAllText (Application.dataPath + "/somarelative_480.txt", contents);
 	}
@@ -219,7 +219,7 @@ public class SuomaCube : MonoBehaviour {
 		}
 
 		// This overwrites any cached "SOMASolution" value.
-		string contents = Utils.Join (answerdata, ";");
+		string contents = MyUtils.ArrayToString (answerdata);
 		PlayerPrefs.SetString ("SOMASolution",contents);
 		File.WriteAllText (Application.dataPath + "/somasolution.txt", contents);
 		Debug.Log (answerdata.Count);

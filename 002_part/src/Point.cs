@@ -1,0 +1,8 @@
+/// <summary>
+/// A grid coordinate.
+/// </summary>
+public struct Point
+{
+    public int x;
+    public int y;
+}
