@@ -131,16 +131,6 @@ namespace UnityEngine
             SceneManager.LoadPending();
         }
 
-        /// <summary>Runs frames until at least that much game time has passed.</summary>
-        public static void Wait(float seconds)
-        {
-            float end = Time.time + seconds;
-            while (Time.time < end - step / 2 && !Application.quitRequested)
-            {
-                RunFrame();
-            }
-        }
-
         /// <summary>Back to no scene, frame 0 and no quit request, for a new run of the player.</summary>
         public static void Reset()
         {

@@ -109,6 +109,12 @@ namespace UnityEngine
         }
     }
 
+    public static class Resources
+    {
+        /// <summary>The components of type T on every object of the scene, inactive ones too.</summary>
+        public static T[] FindObjectsOfTypeAll<T>() where T : Object => SceneManager.objects.SelectMany(go => go.components).OfType<T>().ToArray();
+    }
+
     public class GameObject : Object
     {
         [NonSerialized] internal readonly List<Component> components = new List<Component>();
