@@ -140,4 +140,120 @@ public class PlayerTests : IDisposable
         Assert.Contains("RecordCount: text \"1/480\"", Do("show RecordCount"));
         Assert.Contains("  RecordItem(Clone): interactable\n    Code: text \"7\"", Do("click OpenSomaMap", "show RecordList"));
     }
+
+    /// <summary>Solves these stored solutions through the grid and Check.</summary>
+    void Solve(params int[] numbers)
+    {
+        foreach (int n in numbers)
+        {
+            Do("send UIManager GetStandardSolution " + n, "click Check", "wait 0.6");
+        }
+    }
+
+    static int[] CellsOf(string solution, string letters) => Free.Where(x => letters.Contains(solution[x])).ToArray();
+
+    [Fact]
+    public void SavedRecordFillsTheGridAndItsRelationPreviewsTheErasedPieces()
+    {
+        Solve(0, 4, 6);
+        Do("click Clean", "click OpenSomaMap", "click RecordItem(Clone)");
+        Assert.Contains("SomaMap: inactive", Do("show SomaMap"));
+        Assert.Contains("Cell0: interactable color " + Color.black + "\n  Text: text \"7\"", Do("show Cell0"));
+
+        Do("click OpenSomaMap");
+        Assert.Contains("Relate2: interactable color " + Color.white + " sprite light\n    Text: text \"4\"", Do("show RecordItem(Clone)"));
+        Do("click RecordItem(Clone)/Relate1");
+        string grid = Do("show Map");
+        Assert.Equal(CellsOf(Solution0, "OWR").Length, Regex.Matches(grid, "text \"\"").Count);
+        string models = Do("show Models");
+        Assert.Contains("Block4: material O", models);
+        Assert.Equal(3, Regex.Matches(models, "Block0:").Count);
+        Assert.Contains("Model3: inactive", Do("show Model3"));
+
+        string solution4 = SomaGameManager.GetInstance().answerlist[4];
+        Do(Place(solution4, CellsOf(Solution0, "OWR")));
+        Do("click Check");
+        Assert.Equal(grid, Do("show Map"));
+        Assert.Equal(3, Regex.Matches(Do("show Models"), "Block0:").Count);
+
+        string solution3 = SomaGameManager.GetInstance().answerlist[3];
+        Do(Place(solution3, CellsOf(Solution0, "OWR")));
+        Assert.Contains("RecordCount: text \"4/480\"", Do("click Check", "show RecordCount"));
+        Assert.Contains("MyItem: interactable color " + Color.white + "\n    Text: text \"3\"", Do("show RelationPanel"));
+    }
+
+    [Fact]
+    public void RelationPanelFillsShowsAndHides()
+    {
+        Solve(0);
+        Do("click MyItem");
+        Assert.Contains("RelationPanel: inactive", Do("show RelationPanel"));
+        Assert.Contains("Text: text \"7\"", Do("show Cell0"));
+        Assert.Contains("MyItem", Do("click ShowRelation", "show RelationPanel"));
+        Do("click Relate3");
+        Assert.Contains("RelationPanel: inactive", Do("show RelationPanel"));
+        Assert.Equal(CellsOf(Solution0, "OW").Length, Regex.Matches(Do("show Map"), "text \"\"").Count);
+        Assert.Contains("Model0:", Do("show Model0"));
+        Do("click ShowRelation", "click CloseRelation");
+        Assert.Contains("RelationPanel: inactive", Do("show RelationPanel"));
+    }
+
+    [Fact]
+    public void HelpPagesThroughToEitherEnd()
+    {
+        string first = Do("click Help", "show HelpPanel");
+        Assert.Contains("HelpPage0: text \"Help page 1\"", first);
+        Assert.Contains("HelpLast: not interactable", first);
+        string last = Do("click HelpNext", "click HelpNext", "show HelpPanel");
+        Assert.Contains("HelpPage2: text \"Help page 3\"", last);
+        Assert.DoesNotContain("HelpPage0", last);
+        Assert.Contains("HelpNext: not interactable", last);
+        Assert.Contains("HelpLast: interactable", Do("click HelpLast", "show HelpLast"));
+        Assert.Contains("HelpPanel: inactive", Do("click CloseHelp", "show HelpPanel"));
+    }
+
+    [Fact]
+    public void CodePanelChecksTypedDigitsInAnyOrientation()
+    {
+        string turned = new string(Enumerable.Range(0, 27).Select(i => Solution0[(2 - i % 3) * 9 + (i % 9) / 3 * 3 + i / 9]).ToArray());
+        for (int x = 0; x < 26; x++)
+        {
+            Do("type Input" + x + " " + "WYGOLRB".IndexOf(turned[x]));
+        }
+        Assert.Contains("InputCheck: not interactable", Do("show InputCheck"));
+        Do("type Input26 " + "WYGOLRB".IndexOf(turned[26]));
+        Assert.Contains("This is answer ? => True", Do("click InputCheck"));
+        Do("type Input0 " + "WYGOLRB".IndexOf(turned[1] == turned[0] ? turned[3] : turned[1]));
+        Assert.Contains("This is answer ? => False", Do("click InputCheck"));
+        Assert.Equal(27, Regex.Matches(Do("click InputClear", "show InputPanel"), "input \"\"").Count);
+    }
+
+    [Fact]
+    public void EscapeTwiceWithinTwoSecondsQuits()
+    {
+        Assert.Contains("EscapePanel:\n  Text:", Do("key Escape", "show EscapePanel"));
+        Assert.Contains("EscapePanel: inactive", Do("wait 2", "show EscapePanel"));
+        Assert.Contains("[quit]", Do("key Escape", "wait 1", "key Escape"));
+        Restart();
+        Assert.Contains("[quit]", Do("click Quit"));
+    }
+
+    [Fact]
+    public void BackgroundOffsetMovesWithTime()
+    {
+        string before = Do("show Background");
+        Assert.Contains("material background (Instance) offset", before);
+        Assert.NotEqual(before, Do("wait 1", "show Background"));
+    }
+
+    [Fact]
+    public void SentCallsFillTheGridAndCleanTheRecords()
+    {
+        Do("send UIManager GetStandardSolution 0");
+        Assert.Equal(Solution0.Select(c => "WYGOLRB".IndexOf(c) + 1), Regex.Matches(Do("show Map"), "text \"(\\d)\"").Select(m => int.Parse(m.Groups[1].Value)));
+        Solve(0);
+        Do("send UIManager CleanLevelRecord");
+        Restart();
+        Assert.Contains("RecordCount: text \"0/480\"", Do("show RecordCount"));
+    }
 }
