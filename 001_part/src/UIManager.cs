@@ -214,6 +214,7 @@ public class UIManager : MonoBehaviour
     public void SwitchRecordMapPage(int state)
     {
         currecordmapindex += state;
+        currecorddata = string.Concat(Enumerable.Range(0, 480).Select(i => levelrecorddata.ContainsKey(i.ToString()) ? "1" : "0"));
         SetPageIndexShow();
         SetPageBtnInteractive();
         for (int i = 0; i < levelrecordbtns.Count; i++)
@@ -230,6 +231,7 @@ public class UIManager : MonoBehaviour
     public void SelectRecordMapPage(int state)
     {
         currecordmapindex = state;
+        currecorddata = string.Concat(Enumerable.Range(0, 480).Select(i => levelrecorddata.ContainsKey(i.ToString()) ? "1" : "0"));
         SetPageIndexShow();
         SetPageBtnInteractive();
         for (int i = 0; i < levelrecordbtns.Count; i++)
@@ -284,7 +286,7 @@ public class UIManager : MonoBehaviour
     }
     public void HideRecordMap()
     {
-
+        recordpanel.SetActive(false);
     }
     /// <summary>
     /// Fills the grid with a stored solution. Each letter is turned into its 1-based digit and then
@@ -308,6 +310,7 @@ public class UIManager : MonoBehaviour
         // Init must run before the saved records are loaded, because it builds answermap and the
         // line map that later input relies on.
         Init();
+        GetLocalLevelButtons();
         HideRecordMap();
         GetLocalLevelMap();
         for (int i = 0; i < similarmodels.Count; i++)

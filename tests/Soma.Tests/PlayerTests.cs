@@ -256,4 +256,29 @@ public class PlayerTests : IDisposable
         Restart();
         Assert.Contains("RecordCount: text \"0/480\"", Do("show RecordCount"));
     }
+
+    [Fact]
+    public void RecordPagesShowTwentyFourLevelsAndOpenSolvedOnes()
+    {
+        Solve(3, 30);
+        string page0 = Do("click Records", "show RecordPanel");
+        Assert.Contains("Level0: not interactable\n      Text: text \"0\"", page0);
+        Assert.Contains("Level3: interactable\n      Text: text \"3\"", page0);
+        Assert.Contains("Level23: not interactable\n      Text: text \"23\"", page0);
+        Assert.Contains("PageLast: not interactable", page0);
+        Assert.Contains("Page0: interactable color " + Color.yellow, page0);
+
+        string page1 = Do("click PageNext", "show RecordPanel");
+        Assert.Contains("Level6: interactable\n      Text: text \"30\"", page1);
+        Assert.Contains("Level0: not interactable\n      Text: text \"24\"", page1);
+        Assert.Contains("PageLast: interactable", page1);
+        string page19 = Do("click Page19", "show RecordPanel");
+        Assert.Contains("Level23: not interactable\n      Text: text \"479\"", page19);
+        Assert.Contains("PageNext: not interactable", page19);
+
+        Do("click Page1", "click Level6");
+        Assert.Contains("RecordPanel: inactive", Do("show RecordPanel"));
+        Assert.Contains("MyItem: interactable color " + Color.white + "\n    Text: text \"30\"", Do("show RelationPanel"));
+        Assert.Contains("RecordPanel: inactive", Do("click Records", "click CloseRecords", "show RecordPanel"));
+    }
 }
