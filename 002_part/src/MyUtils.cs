@@ -240,7 +240,7 @@ public static class MyUtils
         float dy2 = B.endpoint.y - A.startpoint.y;
         float dx3 = B.startpoint.x - A.startpoint.x;
         float dy3 = B.startpoint.y - A.startpoint.y;
-        return (dx1 * dy2 - dy1 * dx2) * (dx1 * dy3 - dy1 * dx3)>0;
+        return (dx1 * dy2 - dy1 * dx2) * (dx1 * dy3 - dy1 * dx3)<0;
     }
 
     private static bool CheckCrose(Segment A, Segment B)
@@ -709,7 +709,7 @@ public static class MyUtils
         {
             str += ls[i] + ";";
         }
-        if (str.Length > 1)
+        if (str.Length > 0)
             str = str.Remove(str.Length - 1);
         return str;
     }
@@ -1152,7 +1152,7 @@ public static class MyUtils
                 if (S1[i].x == S2[j].x && S1[i].y == S2[j].y)
                 {
                     thecoordfind = true;
-                    if (C1[i].x != C2[j].x && C1[i].y != C2[j].y)
+                    if (C1[i].x != C2[j].x || C1[i].y != C2[j].y)
                     {
                         result = false;
                     }

@@ -64,7 +64,7 @@ namespace UnityEngine
             {
                 foreach (var field in type.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
                 {
-                    if ((field.Attributes & System.Reflection.FieldAttributes.NotSerialized) == 0)
+                    if (!field.IsDefined(typeof(NonSerializedAttribute), false))
                     {
                         field.SetValue(to, CloneValue(field.GetValue(from), map));
                     }
