@@ -23,7 +23,7 @@ public class Player
         SceneManager.builders["soma"] = Scenes.Soma;
     }
 
-    public bool Quit => Application.quitRequested;
+    bool Quit => Application.quitRequested;
 
     /// <summary>Loads "logo" in one frame.</summary>
     public void Open()

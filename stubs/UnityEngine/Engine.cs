@@ -69,11 +69,10 @@ namespace UnityEngine
         internal bool done;
         int resumeFrame;
         float resumeTime;
-        Coroutine waitingFor;
 
         internal Coroutine(IEnumerator routine) => this.routine = routine;
 
-        internal bool Ready => !done && Time.frameCount >= resumeFrame && Time.time >= resumeTime && (waitingFor == null || waitingFor.done);
+        internal bool Ready => !done && Time.frameCount >= resumeFrame && Time.time >= resumeTime;
 
         /// <summary>Runs to the next yield and notes what it waits for.</summary>
         internal void Step()
@@ -87,7 +86,6 @@ namespace UnityEngine
             }
             resumeFrame = Time.frameCount + 1;
             resumeTime = routine.Current is WaitForSeconds wait ? Time.time + wait.seconds : 0;
-            waitingFor = routine.Current as Coroutine;
         }
     }
 
@@ -171,15 +169,7 @@ namespace UnityEngine
     public enum KeyCode
     {
         None,
-        Backspace,
-        Tab,
-        Return,
-        Escape,
-        Space,
-        UpArrow,
-        DownArrow,
-        LeftArrow,
-        RightArrow
+        Escape
     }
 
     public static class Input

@@ -231,13 +231,11 @@ namespace UnityEngine
         [NonSerialized] internal Transform parentField;
         [NonSerialized] internal readonly List<Transform> children = new List<Transform>();
         public Vector3 localScale = Vector3.one;
-        public Vector3 localPosition = Vector3.zero;
         public Vector3 eulerAngles = Vector3.zero;
 
         public Transform parent { get => parentField; set => SetParent(value); }
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
-        public int GetSiblingIndex() => parentField == null ? 0 : parentField.children.IndexOf(this);
 
         public void SetParent(Transform newParent, bool worldPositionStays = true)
         {

@@ -53,8 +53,6 @@ namespace UnityEngine.Events
 {
     public delegate void UnityAction();
 
-    public delegate void UnityAction<T0>(T0 arg0);
-
     /// <summary>One call that the scene wired: a method of the target, with a fixed argument or the event's own.</summary>
     public class PersistentCall
     {
@@ -135,17 +133,6 @@ namespace UnityEngine.Events
 
     public class UnityEvent<T0> : UnityEventBase
     {
-        readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
-
-        public void AddListener(UnityAction<T0> call) => listeners.Add(call);
-
-        public void Invoke(T0 arg0)
-        {
-            InvokePersistent(new object[] { arg0 });
-            foreach (UnityAction<T0> listener in listeners.ToArray())
-            {
-                PlayerLoop.Guard(() => listener(arg0));
-            }
-        }
+        public void Invoke(T0 arg0) => InvokePersistent(new object[] { arg0 });
     }
 }
