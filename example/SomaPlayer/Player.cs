@@ -127,14 +127,16 @@ public class Player
         return word;
     }
 
-    /// <summary>An object by name, active ones first; "A/B" is B below A.</summary>
+    /// <summary>An object by name, active ones first; "A/B" is B below A; "A#N" is the N-th A, from 0.</summary>
     static GameObject Find(string path)
     {
         GameObject[] all = Resources.FindObjectsOfTypeAll<Transform>().Select(t => t.gameObject).OrderBy(go => !go.activeInHierarchy).ToArray();
         GameObject found = null;
-        foreach (string name in path.Split('/'))
+        foreach (string part in path.Split('/'))
         {
-            found = all.FirstOrDefault(go => go.name == name && (found == null || IsBelow(go.transform, found.transform)));
+            string[] name = part.Split('#');
+            int index = name.Length > 1 ? int.Parse(name[1]) : 0;
+            found = all.Where(go => go.name == name[0] && (found == null || IsBelow(go.transform, found.transform))).ElementAtOrDefault(index);
             if (found == null)
                 return null;
         }

@@ -180,6 +180,10 @@ public class PlayerTests : IDisposable
         Do(Place(solution3, CellsOf(Solution0, "OWR")));
         Assert.Contains("RecordCount: text \"4/480\"", Do("click Check", "show RecordCount"));
         Assert.Contains("MyItem: interactable color " + Color.white + "\n    Text: text \"3\"", Do("show RelationPanel"));
+
+        Do("click OpenSomaMap", "click RecordItem(Clone)#1");
+        string second = Do("show Map");
+        Assert.Equal(Do("send UIManager GetStandardSolution 4", "show Map"), second);
     }
 
     [Fact]
