@@ -151,8 +151,8 @@ public class SomaGameManager : MonoBehaviour
         {
             return false;
         }
-        // Even cells add 1 and odd cells add 10, so four "G" cells on one even and three odd cells
-        // give 13.
+        // Even cells add 1 and odd cells add 10, so four "G" cells on three even cells and one
+        // odd cell give 13.
         int einfo = 0;
         int ecount = 0;
         int emflip = 0;
@@ -213,9 +213,8 @@ public class SomaGameManager : MonoBehaviour
 
             }
         }
-        // This rejects only when the count is not 4 and the parity sum is not 13 as well; either
-        // test alone passing lets the check go on.
-        if (ecount != 4 && einfo != 13)
+        // This rejects the layout when the count is not 4 or the parity sum is not 13.
+        if (ecount != 4 || einfo != 13)
         {
             print("图形错误");
             return false;

@@ -52,6 +52,9 @@ public class SuomaCube : MonoBehaviour {
 		string contents = string.Empty;
 		if (PlayerPrefs.HasKey("SOMAData")) {
 			contents = PlayerPrefs.GetString("SOMAData");
+		} else {
+			// On the first launch no answers are stored yet, so the game's own data is read.
+			contents = SomaData.GetSomaData ();
 		}
 
 		answernick.Clear ();
@@ -315,7 +318,7 @@ public class SuomaCube : MonoBehaviour {
 			}
 		}
 
-		if (number != 4 && vertical != 13) {
+		if (number != 4 || vertical != 13) {
 			Debug.Log ("图形错误");
 			return false;
 		}
