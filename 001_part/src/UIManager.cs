@@ -31,7 +31,7 @@ public class UIManager : MonoBehaviour
     /// Same 0 to 7 order as valuestore and matstore. Index 7 is the grey used for an empty cell's
     /// background.
     /// </summary>
-    private List<Color> colorNAMESTORE = new List<Color>()
+    private List<Color> colorstore = new List<Color>()
     { new Color32(230, 230, 230, 255), Color.yellow, Color.green, new Color32(255,165,000, 255), Color.blue, Color.red,Color.black, Color.gray };
     public InputStyle curinputmode;
     public List<GameObject> blocks = new List<GameObject>();
@@ -620,7 +620,7 @@ public class UIManager : MonoBehaviour
         //设置当前选中的数值
         answermap[index] = curval;
         blocks[index].GetComponent<Renderer>().material = matstore[curindex];
-        blackbgs[index].color = colorNAMESTORE[curindex];
+        blackbgs[index].color = colorstore[curindex];
         // Erasing leaves the grid incomplete, so the check button is turned off. The eraser has no
         // count to increase.
         if (curindex == 7)
@@ -859,18 +859,18 @@ public class UIManager : MonoBehaviour
         similarmodels[0].gameObject.SetActive(true);
         similarmodels[0].CleanModel();
         similarmodels[0].ShowPartPuzzle(cur, value);
-        int currenturrent = 1;
-        SomaGameManager cur1 = SomaGameManager.GetInstance();
+        int curmodelindex = 1;
+        SomaGameManager gamemanager = SomaGameManager.GetInstance();
         // Each other related solution that has already been solved is previewed too, but only when
         // every letter of its relation also appears in the chosen one. similarmodels must have a
         // slot for each preview that passes this test.
-        for (int i = 0; i < cur1.answerrelation[curselectsolution].Count; i++)
+        for (int i = 0; i < gamemanager.answerrelation[curselectsolution].Count; i++)
         {
             if (i != relateindex)
             {
                 bool needplace = true;
 
-                RelationShip curtest = cur1.answerrelation[curselectsolution][i];
+                RelationShip curtest = gamemanager.answerrelation[curselectsolution][i];
                 if (levelrecorddata.ContainsKey(curtest.code))
                 {
                     string curvl = curtest.relation;
@@ -884,16 +884,16 @@ public class UIManager : MonoBehaviour
                     }
                     if (needplace)
                     {
-                        similarmodels[currenturrent].gameObject.SetActive(true);
-                        similarmodels[currenturrent].CleanModel();
-                        similarmodels[currenturrent].ShowPartPuzzle(cur1.answerlist[int.Parse(curtest.code)], value);
-                        currenturrent++;
+                        similarmodels[curmodelindex].gameObject.SetActive(true);
+                        similarmodels[curmodelindex].CleanModel();
+                        similarmodels[curmodelindex].ShowPartPuzzle(gamemanager.answerlist[int.Parse(curtest.code)], value);
+                        curmodelindex++;
                     }
                 }
             }
         }
         // Hides the preview slots that were not used.
-        for (int i = currenturrent; i < similarmodels.Count; i++)
+        for (int i = curmodelindex; i < similarmodels.Count; i++)
         {
             similarmodels[i].gameObject.SetActive(false);
         }
