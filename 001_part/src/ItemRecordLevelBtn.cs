@@ -33,7 +33,7 @@ public class ItemRecordLevelBtn : MonoBehaviour {
             btn = GetComponent<Button>();
         }
         // Only the string "0" disables the button; any other value, null included, enables it.
-        btn.interactable = Equals(val, "0") ? false : true;
+        btn.interactable = !Equals(val, "0");
     }
 
 }

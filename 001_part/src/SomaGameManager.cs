@@ -61,8 +61,7 @@ public class SomaGameManager : MonoBehaviour
     /// repeated "data" string makes Dictionary.Add throw and stop the load.
     /// </summary>
     IEnumerator ReadAnswerData() {
-        string storedata = string.Empty;
-        storedata = SomaData.GetSomaData();
+        string storedata = SomaData.GetSomaData();
         answerlist.Clear();
         answerdata.Clear();
         answerrelation.Clear();

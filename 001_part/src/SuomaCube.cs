@@ -234,7 +234,6 @@ public class SuomaCube : MonoBehaviour {
 	/// </summary>
 	public void SetSoluteCode(int posindex,string code){
 		code = code.ToUpper ();
-		string orignalc = code;
 		switch(code){
 		case "0":
 			code = "W";

@@ -840,7 +840,6 @@ public class UIManager : MonoBehaviour
             blackbtns[i].AutoWriteMap();
         }
         RelationShip relation= SomaGameManager.GetInstance().answerrelation[curselectsolution][relateindex];
-        string key= relation.code;
         string value= relation.relation;
         // The eraser is selected here, so the AutoWriteMap calls below clear the matched cells.
         PickValue(7);

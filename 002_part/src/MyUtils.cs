@@ -491,7 +491,7 @@ public static class MyUtils
         // Slopes are compared exactly, so rounding in float can make nearly parallel segments
         // return false. Two vertical segments always count as parallel.
         if (!A.endpoint.x.Equals(A.startpoint.x) && !B.endpoint.x.Equals(B.startpoint.x))
-            return ((A.endpoint.y - A.startpoint.y) / (A.endpoint.x - A.startpoint.x)).Equals((B.endpoint.y - B.startpoint.y) / (B.endpoint.x - B.startpoint.x)) ? true : false;
+            return ((A.endpoint.y - A.startpoint.y) / (A.endpoint.x - A.startpoint.x)).Equals((B.endpoint.y - B.startpoint.y) / (B.endpoint.x - B.startpoint.x));
         if (A.endpoint.x.Equals(A.startpoint.x) && B.endpoint.x.Equals(B.startpoint.x))
             return true;
         return false;
