@@ -152,7 +152,7 @@ public class SomaGameManager : MonoBehaviour
         }
         // Even cells add 1 and odd cells add 10, so four "G" cells on three even cells and one
         // odd cell give 13.
-        int einfo = 0;
+        int parity = 0;
         int ecount = 0;
         int emflip = 0;
         for (int i = 0; i < strlist.Count; i++)
@@ -162,11 +162,11 @@ public class SomaGameManager : MonoBehaviour
                 ecount++;
                 if (i % 2 == 0)
                 {
-                    einfo += 1;
+                    parity += 1;
                 }
                 else
                 {
-                    einfo += 10;
+                    parity += 10;
                 }
                 // Each marker cell adds its own multiple of ten, so a single marker hit picks one
                 // whole-cube turn below; two markers hit give a sum with no matching case.
@@ -213,7 +213,7 @@ public class SomaGameManager : MonoBehaviour
             }
         }
         // This rejects the layout when the count is not 4 or the parity sum is not 13.
-        if (ecount != 4 || einfo != 13)
+        if (ecount != 4 || parity != 13)
         {
             print("图形错误");
             return false;

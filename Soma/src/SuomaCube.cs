@@ -287,16 +287,16 @@ public class SuomaCube : MonoBehaviour {
 		if (answerlist[13] == "G")
 			return false;
 
-		int vertical = 0;
+		int parity = 0;
 		int number = 0;
 		int rotpos = 0;
 		for (int i = 0; i < answerlist.Count; i++) {
 			if (answerlist [i] == "G") {
 				number=number+1;
 				if (i % 2 == 0) {
-					vertical++;
+					parity++;
 				} else {
-					vertical += 10;
+					parity += 10;
 				}
 
 				// Indices 4, 10, 12, 14, 16 and 22 are the six face centres, weighted 10 to 60.
@@ -317,7 +317,7 @@ public class SuomaCube : MonoBehaviour {
 			}
 		}
 
-		if (number != 4 || vertical != 13) {
+		if (number != 4 || parity != 13) {
 			Debug.Log ("图形错误");
 			return false;
 		}
